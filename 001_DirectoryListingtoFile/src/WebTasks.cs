@@ -208,7 +208,7 @@ namespace Directory_Listing_to_File
 
                 new FileTasks();
                 Parser parser = new Parser();
-                parser.ParseCompaniesGoogle(HTMLContent, ref phList);
+                parser.ParseCompaniesBing(HTMLContent, ref phList);
             }
             catch (System.Exception e)
             {

@@ -22,7 +22,7 @@ namespace DaltaRo
             product = Product;
 
             computer = System.Environment.MachineName.ToString();
-            processor = System.Environment.GetEnvironmentVariable("PROCESSOR_IDENTIFIER", System.EnvironmentVariableTarget.Machine).ToString();
+            processor = System.Environment.GetEnvironmentVariable("PROCESSOR_IDENTIFIER", System.EnvironmentVariableTarget.Machine);
             username = System.Environment.UserName.ToString();
         }
     }

@@ -11,7 +11,7 @@ namespace DaltaRo
     {
         public Boolean CheckKey(OBRARO_License objLicense)
         {
-            string hardwareID = System.Environment.GetEnvironmentVariable("PROCESSOR_IDENTIFIER", System.EnvironmentVariableTarget.Machine).ToString();
+            string hardwareID = System.Environment.GetEnvironmentVariable("PROCESSOR_IDENTIFIER", System.EnvironmentVariableTarget.Machine);
             CookieContainer cookies = new CookieContainer();
             string response = "";
 
