@@ -125,10 +125,10 @@ namespace DirectoryListingtoFile.Tests
 
             string[] all = Rows("All.tsv");
             Assert.Equal(3, all.Length);
-            Assert.Equal("Company\tAddress\t", all[0]);
+            Assert.Equal("Company\tAddress", all[0]);
             Assert.StartsWith("Bright Spark Electric\t600 W 6th St\t", all[1]);
             string[] term = Rows("maps.google.com", "electricians Austin.tsv");
-            Assert.Equal("Company\tAddress\t", term[0]);
+            Assert.Equal("Company\tAddress", term[0]);
             Assert.StartsWith("\"Live Wire Electricians\t", term[2]);
         }
 
@@ -138,11 +138,16 @@ namespace DirectoryListingtoFile.Tests
             Form1 form = NewForm(Google, "CSV", "electricians Austin");
             form.chkHarvest.Checked = true;
             form.nudHarvestMaxLinks.Value = 10;
+            form.nudHarvestDepth.Value = 1;
+            Run(form);
+            // The e-mail is two links from the home page, past depth 0.
+            form.nudHarvestDepth.Value = 0;
             Run(form);
 
             string[] rows = Rows("maps.google.com", "electricians Austin.csv");
             Assert.Equal(new[] { "hello@brightspark.example;", "512-555-0301 ", "http://www.facebook.com/brightspark" }, Columns(rows[0]).Skip(9));
             Assert.Equal(new[] { "", "", "" }, Columns(rows[1]).Skip(9));
+            Assert.Equal(new[] { "", "512-555-0301 ", "http://www.facebook.com/brightspark" }, Columns(rows[2]).Skip(9));
         }
 
         [Fact]

@@ -14,17 +14,15 @@ namespace Directory_Listing_to_File
                 // differ from the path the caller passed.
                 RemoveInvalidPathChars(ref strPath);
                 TextWriter twFlatFile = new StreamWriter(strPath);
-                if (strText.Length >= 1)
-                { twFlatFile.WriteLine(strText); }
                 twFlatFile.Close();
                 if (Program.HeadersEnabled == "Yes")
                 {
                     string strDelimiter = "";
-                    // The last three characters of the path pick the delimiter, so the extension
-                    // must be csv, tsv or psv; any other ending leaves it empty and the headers
-                    // run together. A path under three characters makes Substring throw, which
+                    // The last three characters of the path, in either case, pick the delimiter, so
+                    // the extension must be csv, tsv or psv; any other ending leaves it empty and the
+                    // headers run together. A path under three characters makes Substring throw, which
                     // lands in the catch below.
-                    switch (strPath.Substring(strPath.Length - 3, 3))
+                    switch (strPath.Substring(strPath.Length - 3, 3).ToLower())
                     {
                         case "csv":
                             strDelimiter = ",";
@@ -36,13 +34,11 @@ namespace Directory_Listing_to_File
                             strDelimiter = "|";
                             break;
                     }
-                    // Headers are added onto strText, so any text already written by CreateFile is
-                    // repeated on the header line, and each header, including the last, gets a
-                    // trailing delimiter.
-                    foreach (string header in Program.Headers)
-                    { strText = strText + header + strDelimiter; }
-                    AppendFile(strPath, strText);
+                    // The header line comes first, with the delimiter between the headers.
+                    AppendFile(strPath, string.Join(strDelimiter, Program.Headers));
                 }
+                if (strText.Length >= 1)
+                { AppendFile(strPath, strText); }
             }
             catch
             {

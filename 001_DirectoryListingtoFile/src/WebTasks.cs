@@ -34,7 +34,7 @@ namespace Directory_Listing_to_File
                 intStart = (PageCount == (decimal)1) ? (decimal)1 : (PageCount * (decimal)10) - (decimal)10;
 
                 string HTMLContent = "";
-                string parameters = "f=q&source=s_q&output=js&hl=en&geocode=&abauth=&authuser=0&q=" + strQuery + "&aq=&vps=2&ei=&jsv=&sll=&sspn=&start=" + intStart.ToString() + "&vpsrc=0";
+                string parameters = "f=q&source=s_q&output=js&hl=en&geocode=&abauth=&authuser=0&q=" + Uri.EscapeDataString(strQuery) + "&aq=&vps=2&ei=&jsv=&sll=&sspn=&start=" + intStart.ToString() + "&vpsrc=0";
                 string URLToCall = "http://maps.google.com/maps?" + parameters;
 
                 CookieContainer cookies = new CookieContainer();
@@ -66,9 +66,9 @@ namespace Directory_Listing_to_File
                     // becomes 0.
                     Single.TryParse(pageNumbers[0].ToString(), out Single floResults);
 
-                    // The page count is the total divided by 10 results per page and rounded, so
-                    // 237 results gives 23.7, which becomes 24 pages.
-                    int.TryParse(Math.Round((floResults / 10), 0).ToString(), out Program.maxPages);
+                    // The page count is the total divided by 10 results per page and rounded up, so
+                    // 231 results gives 23.1, which becomes 24 pages.
+                    int.TryParse(Math.Ceiling(floResults / 10).ToString(), out Program.maxPages);
 
 
                 }
@@ -108,7 +108,7 @@ namespace Directory_Listing_to_File
                 string HTMLContent = "";
                 // The location is written twice. "Austin, TX" becomes the path segment "Austin-TX"
                 // and the g value "Austin+TX" with the comma encoded as %2C.
-                string URLToCall = "http://www.yellowpages.com/" + location.Replace(",", "").Replace(" ", "-") + "/" + category +"?g=" + location.Replace(",", "%2C").Replace(" ", "+") + "&q=" + category + "&page=" + PageCount;
+                string URLToCall = "http://www.yellowpages.com/" + location.Replace(",", "").Replace(" ", "-") + "/" + Uri.EscapeDataString(category) +"?g=" + location.Replace(",", "%2C").Replace(" ", "+") + "&q=" + Uri.EscapeDataString(category) + "&page=" + PageCount;
 
                 CookieContainer cookies = new CookieContainer();
                 HttpWebRequest httpWRequest = (HttpWebRequest)WebRequest.Create(URLToCall);
@@ -141,8 +141,8 @@ namespace Directory_Listing_to_File
                     Single.TryParse(pageNumberAmt[0].ToString(), out Single floResults);
 
                     // This site shows 30 results per page, so 95 results gives 3.17, which rounds
-                    // to 3 pages.
-                    int.TryParse(Math.Round((floResults / 30), 0).ToString(), out Program.maxPages);
+                    // up to 4 pages.
+                    int.TryParse(Math.Ceiling(floResults / 30).ToString(), out Program.maxPages);
 
 
                 }
@@ -175,7 +175,7 @@ namespace Directory_Listing_to_File
                 intStart = (PageCount == (decimal)1) ? (decimal)1 : (PageCount * (decimal)10) - (decimal)10;
 
                 string HTMLContent = "";
-                string parameters = "f=q&source=s_q&output=js&hl=en&geocode=&abauth=&authuser=0&q=" + strQuery + "&aq=&vps=2&ei=&jsv=&sll=&sspn=&start=" + intStart.ToString() + "&vpsrc=0";
+                string parameters = "f=q&source=s_q&output=js&hl=en&geocode=&abauth=&authuser=0&q=" + Uri.EscapeDataString(strQuery) + "&aq=&vps=2&ei=&jsv=&sll=&sspn=&start=" + intStart.ToString() + "&vpsrc=0";
                 string URLToCall = "http://maps.google.com/maps?" + parameters;
 
                 CookieContainer cookies = new CookieContainer();
@@ -201,7 +201,7 @@ namespace Directory_Listing_to_File
 
                     Single.TryParse(pageNumbers[0].ToString(), out Single floResults);
 
-                    int.TryParse(Math.Round((floResults / 10), 0).ToString(), out Program.maxPages);
+                    int.TryParse(Math.Ceiling(floResults / 10).ToString(), out Program.maxPages);
 
 
                 }
@@ -256,13 +256,13 @@ namespace Directory_Listing_to_File
                             intIndexOfDash = combinedCrap.IndexOf("-", System.StringComparison.CurrentCulture);//find first dash
 
                             // The padding lets the offset checks and the 24-character window below
-                            // read past the end of a short chunk. The padding holds no digits, so
-                            // it adds nothing to the number.
-                            combinedCrap += "BlahBlahBlahBlahBlahBlahBlahBlah";//if -x... throws out of bounds, add extra so it doesn't
+                            // read past either end of a short chunk, so a number right after a tag
+                            // counts. The padding holds no digits, so it adds nothing to the number.
+                            combinedCrap = "BlahBlahBl" + combinedCrap + "BlahBlahBlahBlahBlahBlahBlahBlah";//if -x... throws out of bounds, add extra so it doesn't
+                            intIndexOfDash += 10;
 
-                            // The first dash must sit more than 10 characters in. A second dash or
-                            // a ")" at a fixed offset must also be present, which rejects dashes
-                            // in ordinary text.
+                            // A second dash or a ")" at a fixed offset from the first dash must be
+                            // present, which rejects dashes in ordinary text.
                             if (intIndexOfDash - 10 > 0 & intIndexOfDash + 18 < combinedCrap.Length && (combinedCrap.Substring(intIndexOfDash - 4, 1) == "-" || combinedCrap.Substring(intIndexOfDash + 4, 1) == "-" || combinedCrap.Substring(intIndexOfDash - 5, 1) == ")" || combinedCrap.Substring(intIndexOfDash - 4, 1) == ")"))
                             {
 
@@ -373,8 +373,10 @@ namespace Directory_Listing_to_File
                                                 // A relative link is stored both as written and as
                                                 // an absolute URL. Which form is stored depends on
                                                 // whether it starts with "/", for example "/contact"
-                                                // becomes baseURL + "/contact".
-                                                if (!hrefText.Contains("http:") & !hrefText.Contains("mailto") & !hrefText.Contains("#") & hrefText.Length > 2 & CheckFile(hrefText))
+                                                // becomes baseURL + "/contact"; any other is taken
+                                                // from the current page's folder. Like absolute
+                                                // links, it is followed only up to HarvestDepth.
+                                                if (depth <= Program.HarvestDepth & !hrefText.Contains("http:") & !hrefText.Contains("mailto") & !hrefText.Contains("#") & hrefText.Length > 2 & CheckFile(hrefText))
                                                 {
                                                     links.Add(hrefText);
                                                     if (hrefText.Substring(0, 1) == "/")
@@ -384,8 +386,8 @@ namespace Directory_Listing_to_File
                                                     }
                                                     else
                                                     {
-                                                        links.Add(baseURL + "/" + hrefText);
-                                                        FindMore(baseURL + "/" + hrefText, depth + 1, baseURL, ref addresses, ref phoneNumbers, ref links, ref faceBook);
+                                                        links.Add(new Uri(new Uri(url), hrefText).AbsoluteUri);
+                                                        FindMore(new Uri(new Uri(url), hrefText).AbsoluteUri, depth + 1, baseURL, ref addresses, ref phoneNumbers, ref links, ref faceBook);
                                                     }
 
                                                 }
@@ -495,9 +497,9 @@ namespace Directory_Listing_to_File
                         fileExtension = c;
                     }
 
-                    // A segment of 2 to 5 characters is treated as an extension. Anything else is
-                    // allowed, so "site.com/about" yields "com/about" at 9 characters and passes.
-                    if (fileExtension.Length >= 2 & fileExtension.Length <= 5)
+                    // A segment of 2 to 5 characters without a "/" is treated as an extension.
+                    // Anything else is allowed, so "site.com/" yields "com/" and passes.
+                    if (fileExtension.Length >= 2 & fileExtension.Length <= 5 & !fileExtension.Contains("/"))
                     {
 
                         if (Program.AllowedExtensions.Contains("|" + fileExtension.ToLower() + "|"))

@@ -108,17 +108,20 @@ namespace WebStandIn
 
         /// <summary>
         /// A listed business's own site: a home page with its phone, its Facebook link and a link
-        /// to /contact, and a /contact page with its e-mail address.
+        /// to /about, an /about page with a link to /contact, and a /contact page with its e-mail
+        /// address.
         /// </summary>
         private string SitePage(string host, string path)
         {
             string[] b = businesses.FirstOrDefault(business => business[Site] != "" && new Uri(business[Site]).Host == host);
-            if (b == null || (path != "/" && path != "/contact"))
+            if (b == null || (path != "/" && path != "/about" && path != "/contact"))
             { return null; }
-            string phone = b[Phone] == "" ? "" : "<p>Call our office on " + b[Phone].Substring(0, 3) + "-" + b[Phone].Substring(3, 3) + "-" + b[Phone].Substring(6) + "</p>\n";
             if (path == "/contact")
-            { return "<html><body>\n<h1>Contact " + b[Name] + "</h1>\n" + phone + (b[Email] == "" ? "" : "<p>Write to <a href=\"mailto:" + b[Email] + "\">" + b[Email] + "</a></p>\n") + "</body></html>"; }
-            return "<html><body>\n<h1>" + b[Name] + "</h1>\n" + phone + "<p><a href=\"/contact\">Contact us</a></p>\n" + (b[Facebook] == "" ? "" : "<p><a href=\"" + b[Facebook] + "\">Facebook</a></p>\n") + "</body></html>";
+            { return "<html><body>\n<h1>Contact " + b[Name] + "</h1>\n" + (b[Email] == "" ? "" : "<p>Write to <a href=\"mailto:" + b[Email] + "\">" + b[Email] + "</a></p>\n") + "</body></html>"; }
+            if (path == "/about")
+            { return "<html><body>\n<h1>About " + b[Name] + "</h1>\n<p><a href=\"/contact\">Contact us</a></p>\n</body></html>"; }
+            string phone = b[Phone] == "" ? "" : "<p class=\"phone\">" + b[Phone].Substring(0, 3) + "-" + b[Phone].Substring(3, 3) + "-" + b[Phone].Substring(6) + "</p>\n";
+            return "<html><body>\n<h1>" + b[Name] + "</h1>\n" + phone + "<p><a href=\"/about\">About us</a></p>\n" + (b[Facebook] == "" ? "" : "<p><a href=\"" + b[Facebook] + "\">Facebook</a></p>\n") + "</body></html>";
         }
     }
 }
