@@ -9,4 +9,4 @@ mono stubs/WebStandIn/bin/Debug/net48/WebStandIn.exe "$port" &
 standin=$!
 trap 'kill $standin' EXIT
 sleep 1
-MONO_IOMAP=all http_proxy=http://127.0.0.1:$port mono 001_DirectoryListingtoFile/bin/Debug/net48/DirectoryListingtoFile.exe
+MONO_IOMAP=all http_proxy=http://127.0.0.1:$port mono DirectoryListingtoFile/bin/Debug/net48/DirectoryListingtoFile.exe
