@@ -126,17 +126,17 @@ namespace Directory_Listing_to_File
                             phone = phone.Substring(0, 3) + "-" + phone.Substring(3, 3) + "-" + phone.Substring(6, 4);
                         }
                         string emailaddr = "";
-                        string emailtype = "";
-                        string emailpath = "";
+                        string phoneNumbers = "";
+                        string faceBook = "";
                         if (website.Contains("http:") == true && Program.HarvestEnabled == "Yes")
                         {
                             WebTasks webtask = new WebTasks();
                             List<string> urlScrapedList = new List<string>();
-                            webtask.FindMore(website, 0, website, ref emailaddr, ref emailtype, ref urlScrapedList, ref emailpath);
+                            webtask.FindMore(website, 0, website, ref emailaddr, ref phoneNumbers, ref urlScrapedList, ref faceBook);
                         }
                         // Every field is wrapped in quotes and joined with "," so the TSV and PSV
                         // cases can swap that joint for a tab or a pipe.
-                        string strFileContents = "\"" + company + "\",\"" + street_nbr + " " + street + "\",\"" + city + "\",\"" + state + "\",\"" + zip + "\",\"" + country + "\",\"" + phone + "\",\"" + website + "\",\"" + laddr + "\",\"" + emailaddr + "\",\"" + emailtype + "\",\"" + emailpath + "\"";
+                        string strFileContents = "\"" + company + "\",\"" + street_nbr + " " + street + "\",\"" + city + "\",\"" + state + "\",\"" + zip + "\",\"" + country + "\",\"" + phone + "\",\"" + website + "\",\"" + laddr + "\",\"" + emailaddr + "\",\"" + phoneNumbers + "\",\"" + faceBook + "\"";
                         // While phList holds a phone, only the first listing seen with it is
                         // written.
                         if (strFileContents.Length >= 3 & phList.Contains(phone) == false)
@@ -389,15 +389,15 @@ namespace Directory_Listing_to_File
                                 phone = phone.Substring(0, 3) + "-" + phone.Substring(3, 3) + "-" + phone.Substring(6, 4);
                             }
                             string emailaddr = "";
-                            string emailtype = "";
-                            string emailpath = "";
+                            string phoneNumbers = "";
+                            string faceBook = "";
                             if (website.Contains("http:") == true && Program.HarvestEnabled == "Yes")
                             {
                                 WebTasks webtask = new WebTasks();
                                 List<string> urlScrapedList = new List<string>();
-                                webtask.FindMore(website, 0, website, ref emailaddr, ref emailtype, ref urlScrapedList, ref emailpath);
+                                webtask.FindMore(website, 0, website, ref emailaddr, ref phoneNumbers, ref urlScrapedList, ref faceBook);
                             }
-                            string strFileContents = "\"" + company + "\",\"" + street + "\",\"" + city + "\",\"" + state + "\",\"" + zip + "\",\"" + country + "\",\"" + phone + "\",\"" + website + "\",\"" + fulladdress + "\",\"" + emailaddr + "\",\"" + emailtype + "\",\"" + emailpath + "\"";
+                            string strFileContents = "\"" + company + "\",\"" + street + "\",\"" + city + "\",\"" + state + "\",\"" + zip + "\",\"" + country + "\",\"" + phone + "\",\"" + website + "\",\"" + fulladdress + "\",\"" + emailaddr + "\",\"" + phoneNumbers + "\",\"" + faceBook + "\"";
                             // A row here also needs a city of at least two characters and a phone
                             // containing a dash.
                             if (city.Length >= 2 & phList.Contains(phone) == false & phone.Contains("-") == true)
