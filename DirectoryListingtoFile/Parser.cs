@@ -34,7 +34,7 @@ namespace Directory_Listing_to_File
                 string phone = "";
                 string website = "";
                 string laddr = "";
-                string[] arrTemp = System.Text.RegularExpressions.Regex.Split(strFullText, "icon_id:");
+                string[] arrTemp = Regex.Split(strFullText, "icon_id:");
                 // The text before the first "icon_id:" is a chunk too. The name and phone test
                 // below drops it unless it holds both.
                 foreach (string itemtemp in arrTemp)
@@ -57,10 +57,6 @@ namespace Directory_Listing_to_File
                     if (itemtemp.Contains("name:\"") == true)
                     {
                         company = HttpUtility.HtmlDecode(ParseValue(itemtemp, "name:\"", "\"")).Replace("\"", "");
-                    }
-                    if (itemtemp.Contains("sxti:\"") == true)
-                    {
-                        var temp2 = HttpUtility.HtmlDecode(ParseValue(itemtemp, "sxti:\"", "\"")).Replace("\"", "");
                     }
                     if (itemtemp.Contains("sxst:\"") == true)
                     {
@@ -192,7 +188,7 @@ namespace Directory_Listing_to_File
                 string phone = "";
                 string website = "";
                 string laddr = "";
-                string[] arrTemp = System.Text.RegularExpressions.Regex.Split(strFullText, "icon_id:");
+                string[] arrTemp = Regex.Split(strFullText, "icon_id:");
                 foreach (string itemtemp in arrTemp)
                 {
                     company = "";
@@ -208,10 +204,6 @@ namespace Directory_Listing_to_File
                     if (itemtemp.Contains("name:\"") == true)
                     {
                         company = ParseValue(itemtemp, "name:\"", "\"");
-                    }
-                    if (itemtemp.Contains("sxti:\"") == true)
-                    {
-                        var temp2 = (ParseValue(itemtemp, "sxti:\"", "\""));
                     }
                     if (itemtemp.Contains("sxst:\"") == true)
                     {
@@ -320,7 +312,7 @@ namespace Directory_Listing_to_File
                     string website = "";
                     string fulladdress = "";
                     FileTasks filetask = new FileTasks();
-                    string[] arrTemp = System.Text.RegularExpressions.Regex.Split(strFullText, "<div class=\"rank pin\">");
+                    string[] arrTemp = Regex.Split(strFullText, "<div class=\"rank pin\">");
                     foreach (string itemtemp in arrTemp)
                     {
                         company = "";
@@ -337,10 +329,6 @@ namespace Directory_Listing_to_File
                             // The first title attribute after the marker is taken as the company
                             // name.
                             company = HttpUtility.HtmlDecode(ParseValue(itemtemp, "title=\"", "\"")).Replace("\"", "");
-                        }
-                        if (itemtemp.Contains("title=\"") == true)
-                        {
-                            var temp2 = HttpUtility.HtmlDecode(ParseValue(itemtemp, "title=\"", "\"")).Replace("\"", "");
                         }
                         if (itemtemp.Contains("<span class=\"street-address\">") == true)
                         {
@@ -441,8 +429,8 @@ namespace Directory_Listing_to_File
         /// </summary>
         public string ParseValue(string strFullText, string parseValueStart, string parseValueStop)
         {
-            string[] arrTemp1 = System.Text.RegularExpressions.Regex.Split(strFullText, parseValueStart);
-            string[] arrTemp2 = System.Text.RegularExpressions.Regex.Split(arrTemp1[1], parseValueStop);
+            string[] arrTemp1 = Regex.Split(strFullText, parseValueStart);
+            string[] arrTemp2 = Regex.Split(arrTemp1[1], parseValueStop);
             // Literal "\x26" escapes become "&", and "&amp;" becomes " & " with spaces. This
             // happens before any HtmlDecode done by the caller.
             return arrTemp2[0].Replace("\\x26", "&").Replace("&amp;", " & ");

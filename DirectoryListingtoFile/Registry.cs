@@ -19,7 +19,7 @@ namespace Directory_Listing_to_File
                 // GetValue gives null for a missing value, so the caller's array becomes null. If
                 // an exception occurs, for example when a value of another kind fails the cast,
                 // the array is left unchanged.
-                strRegReturn = ((string[])(userskey.GetValue(strRegValue)));
+                strRegReturn = (string[])userskey.GetValue(strRegValue);
                 userskey.Close();
             }
             catch
@@ -32,7 +32,7 @@ namespace Directory_Listing_to_File
             try
             {
                 RegistryKey userskey = Microsoft.Win32.Registry.CurrentUser.CreateSubKey(strRegKey);
-                strRegReturn = ((string[])(userskey.GetValue(strRegValue)));
+                strRegReturn = (string[])userskey.GetValue(strRegValue);
                 userskey.Close();
             }
             catch
@@ -62,7 +62,7 @@ namespace Directory_Listing_to_File
             {
                 RegistryKey userskey = Microsoft.Win32.Registry.CurrentUser.CreateSubKey(strRegKey);
                 // A missing value yields null, not "". Only an exception yields "".
-                strRegReturn = ((string)(userskey.GetValue(strRegValue)));
+                strRegReturn = (string)userskey.GetValue(strRegValue);
                 userskey.Close();
             }
             catch
@@ -76,7 +76,7 @@ namespace Directory_Listing_to_File
             try
             {
                 RegistryKey userskey = Microsoft.Win32.Registry.CurrentUser.CreateSubKey(strRegKey);
-                strRegReturn = ((string)(userskey.GetValue(strRegValue)));
+                strRegReturn = (string)userskey.GetValue(strRegValue);
                 userskey.Close();
             }
             catch
@@ -106,7 +106,7 @@ namespace Directory_Listing_to_File
             try
             {
                 RegistryKey userskey = Microsoft.Win32.Registry.CurrentUser.CreateSubKey(strRegKey);
-                RegReturn = (byte[])(userskey.GetValue(strRegValue));
+                RegReturn = (byte[])userskey.GetValue(strRegValue);
                 userskey.Close();
                 return RegReturn;
             }

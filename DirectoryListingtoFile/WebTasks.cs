@@ -26,12 +26,12 @@ namespace Directory_Listing_to_File
         /// </summary>
         public void RunQueryGoogle(string strQuery, decimal PageCount, ref List<string> phList)
         {
-            decimal intStart = (decimal)1;
+            decimal intStart = 1;
 
             try
             {
 
-                intStart = (PageCount == (decimal)1) ? (decimal)1 : (PageCount * (decimal)10) - (decimal)10;
+                intStart = (PageCount == 1) ? 1 : (PageCount * 10) - 10;
 
                 string HTMLContent = "";
                 string parameters = "f=q&source=s_q&output=js&hl=en&geocode=&abauth=&authuser=0&q=" + Uri.EscapeDataString(strQuery) + "&aq=&vps=2&ei=&jsv=&sll=&sspn=&start=" + intStart.ToString() + "&vpsrc=0";
@@ -60,11 +60,11 @@ namespace Directory_Listing_to_File
                 {
                     var pageResults = Regex.Split(HTMLContent, Regex.Escape("\\x3cb\\x3e11\\x3c/b\\x3e of about \\x3cb\\x3e"));
 
-                    var pageNumbers = Regex.Split(pageResults[1].ToString(), Regex.Escape("\\"));
+                    var pageNumbers = Regex.Split(pageResults[1], Regex.Escape("\\"));
 
                     // A total that fails to parse leaves floResults at 0, so Program.maxPages
                     // becomes 0.
-                    Single.TryParse(pageNumbers[0].ToString(), out Single floResults);
+                    Single.TryParse(pageNumbers[0], out Single floResults);
 
                     // The page count is the total divided by 10 results per page and rounded up, so
                     // 231 results gives 23.1, which becomes 24 pages.
@@ -73,7 +73,6 @@ namespace Directory_Listing_to_File
 
                 }
 
-                new FileTasks();
                 Parser parser = new Parser();
                 parser.ParseCompaniesGoogle(HTMLContent, ref phList);
             }
@@ -98,8 +97,8 @@ namespace Directory_Listing_to_File
             // This split runs outside the try, so a query without " Near " throws to the caller
             // instead of showing a message box.
             string[] querySplitter = Regex.Split(strQuery, " Near ");
-            string category = querySplitter[0].ToString();
-            string location = querySplitter[1].ToString();
+            string category = querySplitter[0];
+            string location = querySplitter[1];
 
             try
             {
@@ -134,11 +133,11 @@ namespace Directory_Listing_to_File
 
                     // The total is taken from the third <strong> element after the result-totals
                     // div. A page laid out differently lands in the catch below.
-                    var pageNumbers = Regex.Split(pageResults[1].ToString(), Regex.Escape("<strong>"));
+                    var pageNumbers = Regex.Split(pageResults[1], Regex.Escape("<strong>"));
 
-                    var pageNumberAmt = Regex.Split(pageNumbers[2].ToString(), Regex.Escape("</strong>"));
+                    var pageNumberAmt = Regex.Split(pageNumbers[2], Regex.Escape("</strong>"));
 
-                    Single.TryParse(pageNumberAmt[0].ToString(), out Single floResults);
+                    Single.TryParse(pageNumberAmt[0], out Single floResults);
 
                     // This site shows 30 results per page, so 95 results gives 3.17, which rounds
                     // up to 4 pages.
@@ -147,7 +146,6 @@ namespace Directory_Listing_to_File
 
                 }
 
-                new FileTasks();
                 Parser parser = new Parser();
                 parser.ParseCompaniesYellowPages(HTMLContent, ref phList);
             }
@@ -167,12 +165,12 @@ namespace Directory_Listing_to_File
 
         public void RunQueryBing(string strQuery, decimal PageCount, ref List<string> phList)
         {
-            decimal intStart = (decimal)1;
+            decimal intStart = 1;
 
             try
             {
 
-                intStart = (PageCount == (decimal)1) ? (decimal)1 : (PageCount * (decimal)10) - (decimal)10;
+                intStart = (PageCount == 1) ? 1 : (PageCount * 10) - 10;
 
                 string HTMLContent = "";
                 string parameters = "f=q&source=s_q&output=js&hl=en&geocode=&abauth=&authuser=0&q=" + Uri.EscapeDataString(strQuery) + "&aq=&vps=2&ei=&jsv=&sll=&sspn=&start=" + intStart.ToString() + "&vpsrc=0";
@@ -197,16 +195,15 @@ namespace Directory_Listing_to_File
                 {
                     var pageResults = Regex.Split(HTMLContent, Regex.Escape("\\x3cb\\x3e11\\x3c/b\\x3e of about \\x3cb\\x3e"));
 
-                    var pageNumbers = Regex.Split(pageResults[1].ToString(), Regex.Escape("\\"));
+                    var pageNumbers = Regex.Split(pageResults[1], Regex.Escape("\\"));
 
-                    Single.TryParse(pageNumbers[0].ToString(), out Single floResults);
+                    Single.TryParse(pageNumbers[0], out Single floResults);
 
                     int.TryParse(Math.Ceiling(floResults / 10).ToString(), out Program.maxPages);
 
 
                 }
 
-                new FileTasks();
                 Parser parser = new Parser();
                 parser.ParseCompaniesBing(HTMLContent, ref phList);
             }
@@ -244,10 +241,10 @@ namespace Directory_Listing_to_File
 
                     foreach (string strBrokenDown in hrefs)
                     {
-                        string combinedCrap = strBrokenDown.Substring(0, strBrokenDown.Length);
+                        string combinedCrap = strBrokenDown;
 
                         //***PHONE NUMBERS***
-                        if (combinedCrap.Contains(Regex.Escape("-")) & combinedCrap.Length >= 11)
+                        if (combinedCrap.Contains("-") & combinedCrap.Length >= 11)
                         {
 
 
