@@ -131,7 +131,7 @@ namespace Directory_Listing_to_File
                 {
                     var pageResults = Regex.Split(HTMLContent, Regex.Escape("<div class=\"result-totals\""));
 
-                    // The total is taken from the third <strong> element after the result-totals
+                    // The total is taken from the second <strong> element after the result-totals
                     // div. A page laid out differently lands in the catch below.
                     var pageNumbers = Regex.Split(pageResults[1], Regex.Escape("<strong>"));
 
@@ -307,9 +307,9 @@ namespace Directory_Listing_to_File
 
                         if (combinedCrap.Contains("href="))
                         {
-                            string[] mailHerfs = Regex.Split(combinedCrap, "href=");
+                            string[] mailHrefs = Regex.Split(combinedCrap, "href=");
 
-                            foreach (string c in mailHerfs)
+                            foreach (string c in mailHrefs)
                             {
                                 if (c.Contains("\""))
                                 {
