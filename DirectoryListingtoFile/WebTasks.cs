@@ -76,15 +76,15 @@ namespace Directory_Listing_to_File
                 Parser parser = new Parser();
                 parser.ParseCompaniesGoogle(HTMLContent, ref phList);
             }
-            catch (System.Exception e)
+            catch (Exception e)
             {
                 if (e.Message.Contains("503"))
                 {
-                    System.Windows.Forms.MessageBox.Show("Server is unresponsive.  This could be due to too many requests.\r\nError Text: " + e.Message + "\r\nYou may need to wait a day to attempt processing again.\r\nKeeping pages below 15, and 2 seconds between requests, appears to not exceed the max values.");
+                    MessageBox.Show("Server is unresponsive.  This could be due to too many requests.\r\nError Text: " + e.Message + "\r\nYou may need to wait a day to attempt processing again.\r\nKeeping pages below 15, and 2 seconds between requests, appears to not exceed the max values.");
                 }
                 else
                 {
-                    System.Windows.Forms.MessageBox.Show("Server is unresponsive.  This could be due to too many requests.\r\nError Text: " + e.Message + "\r\nYou may need to wait a day to attempt processing again.\r\nKeeping pages below 15, and 2 seconds between requests, appears to not exceed the max values.");
+                    MessageBox.Show("Server is unresponsive.  This could be due to too many requests.\r\nError Text: " + e.Message + "\r\nYou may need to wait a day to attempt processing again.\r\nKeeping pages below 15, and 2 seconds between requests, appears to not exceed the max values.");
                 }
             }
 
@@ -149,15 +149,15 @@ namespace Directory_Listing_to_File
                 Parser parser = new Parser();
                 parser.ParseCompaniesYellowPages(HTMLContent, ref phList);
             }
-            catch (System.Exception e)
+            catch (Exception e)
             {
                 if (e.Message.Contains("503"))
                 {
-                    System.Windows.Forms.MessageBox.Show("Server is unresponsive.  This could be due to too many requests.\r\nError Text: " + e.Message + "\r\nYou may need to wait a day to attempt processing again.\r\nKeeping pages below 15, and 2 seconds between requests, appears to not exceed the max values.");
+                    MessageBox.Show("Server is unresponsive.  This could be due to too many requests.\r\nError Text: " + e.Message + "\r\nYou may need to wait a day to attempt processing again.\r\nKeeping pages below 15, and 2 seconds between requests, appears to not exceed the max values.");
                 }
                 else
                 {
-                    System.Windows.Forms.MessageBox.Show("http://www.yellowpages.com is unresponsive.  This could be due to too many requests or an error at yellowpages.com.\r\nError Text: " + e.Message + "\r\nYou may need to wait a day to attempt processing again.\r\nKeeping pages below 15, and 2 seconds between requests, appears to not exceed the max values.");
+                    MessageBox.Show("http://www.yellowpages.com is unresponsive.  This could be due to too many requests or an error at yellowpages.com.\r\nError Text: " + e.Message + "\r\nYou may need to wait a day to attempt processing again.\r\nKeeping pages below 15, and 2 seconds between requests, appears to not exceed the max values.");
                 }
             }
 
@@ -207,14 +207,14 @@ namespace Directory_Listing_to_File
                 Parser parser = new Parser();
                 parser.ParseCompaniesBing(HTMLContent, ref phList);
             }
-            catch (System.Exception e)
+            catch (Exception e)
             {
                 if (e.Message.Contains("503"))
                 {
-                    System.Windows.Forms.MessageBox.Show("Server is unresponsive.  This could be due to too many requests.\r\nError Text: " + e.Message + "\r\nYou may need to wait a day to attempt processing again.\r\nKeeping pages below 15 appears to not exceed the max values.");
+                    MessageBox.Show("Server is unresponsive.  This could be due to too many requests.\r\nError Text: " + e.Message + "\r\nYou may need to wait a day to attempt processing again.\r\nKeeping pages below 15 appears to not exceed the max values.");
                 }
                 else {
-                    System.Windows.Forms.MessageBox.Show(e.Message);
+                    MessageBox.Show(e.Message);
                 }
             }
 
@@ -250,7 +250,7 @@ namespace Directory_Listing_to_File
 
                             int intIndexOfDash;
 
-                            intIndexOfDash = combinedCrap.IndexOf("-", System.StringComparison.CurrentCulture);//find first dash
+                            intIndexOfDash = combinedCrap.IndexOf("-", StringComparison.CurrentCulture);//find first dash
 
                             // The padding lets the offset checks and the 24-character window below
                             // read past either end of a short chunk, so a number right after a tag
@@ -405,9 +405,9 @@ namespace Directory_Listing_to_File
 
                 }
             }
-            catch (System.Exception e)
+            catch (Exception e)
             {
-                System.Windows.Forms.MessageBox.Show("Error Harvesting.\r\n\r\n" + e.Message + "\r\n" + e);
+                MessageBox.Show("Error Harvesting.\r\n\r\n" + e.Message + "\r\n" + e);
             }
 
         }
